@@ -72,8 +72,7 @@ namespace IAlarm
         }
 
         /// <summary>
-        /// A duplicate id is ignored unless it fills a null entry; that also appends the id again,
-        /// so AlarmCount grows and the id appears twice for indexing.
+        /// A duplicate id is ignored unless it fills a null entry, which keeps its position.
         /// </summary>
         public void Add(long id, AlarmInfo eventInfo)
         {
@@ -85,7 +84,6 @@ namespace IAlarm
             else if (eventInfo != null && alarmInfos[id] == null)
             {
                 alarmInfos[id] = eventInfo;
-                alarmIDs.Add(id);
             }
         }
 

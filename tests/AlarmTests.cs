@@ -42,6 +42,17 @@ namespace IAlarm.Tests
         }
 
         [Fact]
+        public void AddFillingAnEmptyEntryKeepsItsPosition()
+        {
+            var group = NewGroup();
+            var alarm = NewAlarm(new Bitmap(2, 2));
+            group.Add(10, null);
+            group.Add(10, alarm);
+            Assert.Equal(1, group.AlarmCount);
+            Assert.Same(alarm, group[0]);
+        }
+
+        [Fact]
         public void EmptyEntriesAreLoadedThroughTheCallback()
         {
             var group = NewGroup();
