@@ -114,11 +114,11 @@ namespace IAlarm
         }
 
         /// <summary>
-        /// The non-generic path yields KeyValuePair items, not AlarmInfo, and does not load frames.
+        /// The non-generic path yields the same AlarmInfo items as the generic one.
         /// </summary>
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return alarmInfos.GetEnumerator();
+            return GetEnumerator();
         }
 
         /// <summary>

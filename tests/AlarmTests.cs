@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
@@ -74,6 +75,19 @@ namespace IAlarm.Tests
             Assert.Equal(new[] { loaded }, group.ToArray());
             Assert.Equal(new[] { loaded }, group.ToArray());
             Assert.Equal(new[] { "site/camera/7/10", "site/camera/7/20", "site/camera/7/20" }, calls);
+        }
+
+        [Fact]
+        public void NonGenericWalkYieldsLoadedAlarms()
+        {
+            var group = NewGroup();
+            var loaded = NewAlarm(new Bitmap(2, 2));
+            group.Add(10, null);
+            group.GetAlarmInfoCallback = (area, device, groupID, alarmID) => loaded;
+            IEnumerator walk = ((IEnumerable)group).GetEnumerator();
+            Assert.True(walk.MoveNext());
+            Assert.Same(loaded, walk.Current);
+            Assert.False(walk.MoveNext());
         }
 
         [Fact]
